@@ -67,9 +67,9 @@ public class Game_Controller : Singleton<Game_Controller>
 
 	private void unlockNextMission()
 	{
-		// This read has no default, so a missing key reads 0 and becomes mission 1. The result is
-		// capped at the number of mission entries.
-		int num = PlayerPrefs.GetInt("UnlockedMissions");
+		// A missing key reads 1, as in getAailableMissions. The result is capped at the number of
+		// mission entries.
+		int num = PlayerPrefs.GetInt("UnlockedMissions", 1);
 		num++;
 		if (num >= Singleton<Game_Controller>.Instance.ref_Mission_SelectionUI.ref_total_missions.Length)
 		{

@@ -39,9 +39,8 @@ public class Game_play_Handler : MonoBehaviour
 
 	private void Awake()
 	{
-		// The loop stops at Length - 1, so the last walker keeps whatever active state it has in
-		// the scene.
-		for (int i = 0; i < this.ref_level_walkers.Length - 1; i++)
+		// Every walker is hidden; set_basic_Setting shows the one of the selected level.
+		for (int i = 0; i < this.ref_level_walkers.Length; i++)
 		{
 			this.ref_level_walkers[i].SetActive(false);
 		}
@@ -190,6 +189,7 @@ public class Game_play_Handler : MonoBehaviour
 		PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold", 0) + Singleton<Game_Controller>.Instance.selected_Level * 150);
 		this.ref_Level_Score.text = "Your Score is " + Singleton<Game_Controller>.Instance.selected_Level * 150;
 		this.ref_gameStatus = Game_play_Handler.GameStatus.Complete;
+		Singleton<Game_Controller>.Instance.unlockNextLevel();
 		// Invoke runs on scaled time, so a zero timeScale holds the end panel back until time
 		// resumes.
 		base.Invoke("GameComplete", 3f);

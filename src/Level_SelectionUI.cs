@@ -133,7 +133,7 @@ public class Level_SelectionUI : MonoBehaviour {
 		{
 
 		case "Next":
-				ActionHandler.setUIScreen (3);
+				Game_Controller.Instance.ref_UIScreens.setScreen (3);
 			break;
 
 		default:

@@ -36,13 +36,13 @@ public class MainMenuUI : MonoBehaviour {
 		switch (name)
 		{
 		case "Play":
-			ActionHandler.setUIScreen (2);
+			Game_Controller.Instance.ref_UIScreens.setScreen (2);
 			break;
 
 		case "Endless":
 			// Endless sets level 12 and skips level selection, going straight to screen 3.
 			Game_Controller.Instance.selected_Level = 12;
-			ActionHandler.setUIScreen (3);
+			Game_Controller.Instance.ref_UIScreens.setScreen (3);
 			break;
 
 		case "MoreApps":
@@ -66,7 +66,7 @@ public class MainMenuUI : MonoBehaviour {
 		case "Game_Featured":
 			break;	
 		case "Language":
-			ActionHandler.setUIScreen (6);
+			Game_Controller.Instance.ref_UIScreens.setScreen (6);
 			break;
 
 		default:

@@ -52,8 +52,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object obj) => ((obj as Component)?.gameObject ?? obj as GameObject).kept = true;
 
-        public static T FindObjectOfType<T>() where T : Object =>
-            Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Host.Active<T>().FirstOrDefault();
     }
 
     public class GameObject : Object

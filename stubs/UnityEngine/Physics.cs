@@ -39,12 +39,9 @@ namespace UnityEngine
         internal static bool Overlaps(this (Vector3 min, Vector3 max) a, (Vector3 min, Vector3 max) b) =>
             a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y && a.min.z <= b.max.z && b.min.z <= a.max.z;
 
-        static Collider[] Active() =>
-            Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider>().ToArray();
-
         internal static void Step(float seconds)
         {
-            foreach (Rigidbody body in Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Rigidbody>().ToList())
+            foreach (Rigidbody body in Host.Active<Rigidbody>())
             {
                 if (body.useGravity)
                     body.velocity.y += Gravity * seconds;
@@ -54,10 +51,10 @@ namespace UnityEngine
                 if ((body.constraints & RigidbodyConstraints.FreezePositionZ) == 0) p.z += body.velocity.z * seconds;
                 body.transform.position = p;
             }
-            Host.Triggers(Active().ToList());
+            Host.Triggers(Host.Active<Collider>());
         }
 
-        public static Collider[] OverlapSphere(Vector3 center, float radius) => Active().Where(c =>
+        public static Collider[] OverlapSphere(Vector3 center, float radius) => Host.Active<Collider>().Where(c =>
         {
             var (min, max) = c.Bounds;
             float dx = Math.Max(min.x - center.x, Math.Max(0, center.x - max.x));

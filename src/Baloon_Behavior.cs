@@ -24,11 +24,11 @@ public class Baloon_Behavior : MonoBehaviour
 
     void Update()
     {
-        // This runs every frame during the 0.05 s before Destroy, so the blast repeats until the
-        // balloon is gone.
+        // The blast runs once, on the first frame after the hit, before the delayed Destroy.
         if (gameObject.tag == "danger_baloon" && isdanger_Baloon_Active)
         {
             Explosion(transform.position, 50);
+            isdanger_Baloon_Active = false;
         }
     }
 

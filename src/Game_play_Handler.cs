@@ -53,6 +53,7 @@ public class Game_play_Handler : MonoBehaviour
 			this.ref_gameStatusPanel[i].SetActive(false);
 		}
 		Singleton<Game_Controller>.Instance.ref_GP_Handler = this;
+		this.current_Level = Singleton<Game_Controller>.Instance.selected_Level;
 		if (PlayerPrefs.GetInt("startD", 0) == 0 || PlayerPrefs.GetInt("startD", 0) == 5)
 		{
 			switch (this.current_Level)
@@ -78,15 +79,16 @@ public class Game_play_Handler : MonoBehaviour
 				Time.timeScale = 0f;
 				break;
 			}
-            Debug.Log("current level no is " + this.current_Level);
-			if (PlayerPrefs.GetInt("startD", 0) > 10)
-			{
-				PlayerPrefs.SetInt("startD", 0);
-			}
-			else
-			{
-				PlayerPrefs.SetInt("startD", PlayerPrefs.GetInt("startD", 0) + 1);
-			}
+		}
+        Debug.Log("current level no is " + this.current_Level);
+		// Every start counts, so the dialog shows again at 5 and the count restarts after 11.
+		if (PlayerPrefs.GetInt("startD", 0) > 10)
+		{
+			PlayerPrefs.SetInt("startD", 0);
+		}
+		else
+		{
+			PlayerPrefs.SetInt("startD", PlayerPrefs.GetInt("startD", 0) + 1);
 		}
 		this.set_basic_Setting();
 		// The banner is shown only when "adno" exceeds 15. Every HideBanner call below uses the

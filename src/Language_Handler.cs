@@ -23,9 +23,10 @@ public class Language_Handler : MonoBehaviour
     {
         Game_Controller.Instance.ref_Language_Handler = this;
         Debug.Log("The system language is " +Application.systemLanguage);
-        // Awake runs before Start, and Change_Lang saves "setlanguage", so by Start the key holds
-        // the system language's name.
+        // Change_Lang saves "setlanguage", so a saved choice is put back for Start to restore.
+        string saved_language = PlayerPrefs.GetString("setlanguage");
         set_System_Language();
+        if (saved_language != "") PlayerPrefs.SetString("setlanguage", saved_language);
     }
 
     public void onValueChanged()
@@ -180,6 +181,8 @@ public class Language_Handler : MonoBehaviour
                 lang_mode = 0;
                 break;
             case "Chinese":
+            case "ChineseSimplified":
+            case "ChineseTraditional":
                 LanguageManager.Instance.ChangeLanguage("zh-CN");
                 ref_Default_language_Text.text = "Default(Chinese)";
                 lang_mode = 1;

@@ -151,12 +151,12 @@ public class Store_Selection_Handler : MonoBehaviour
     {
         for (int i = 0; i < ref_weapons_Details.Length; i++)
         {
-            // Continue_Btn is set again on every pass, so the last weapon checked decides it. The
-            // check below then forces it on when the selected weapon is owned.
+            // Only the selected weapon's pass shows Continue_Btn here. The check below shows it
+            // again when the selected weapon is owned, after a later unowned weapon hid it.
             if (PlayerPrefs.GetInt(ref_store_Setting.gameObject.GetComponent<Store_Inventroy>().ref_Inventory_Types[1].ref_Inventory_Sub_Types[i].inventory_Sub_name, 0) == 1)
             {
                 ref_weapons_Details[i].ref_weapon_image.color = Color.white;
-                Continue_Btn.SetActive(true);
+                if (i == temp_weapon_no) Continue_Btn.SetActive(true);
             }
             else
             {
@@ -229,9 +229,11 @@ public class Store_Selection_Handler : MonoBehaviour
                 Object_Image.sprite = ref_Medikit_Details[0].ref_medikit_sprite;
                 Object_Image.SetNativeSize();
                 object_price.text = (ref_Medikit_Details[0].ref_medikit_price).ToString();
+                temp_medikit_no = ref_Medikit_Details[0].ref_medikit_id;
                 // Clears the highlight on the last two kits picked before highlighting entry 0.
                 ref_Medikit_Details[previous_medikit].ref_medikit_image.color = Color.white;
                 ref_Medikit_Details[current_medikit].ref_medikit_image.color = Color.white;
+                current_medikit = 0;
                 ref_Medikit_Details[0].ref_medikit_image.color = Color.gray;
                 break;
         }

@@ -137,7 +137,10 @@ public class JobTests : GameTest
     {
         Run("click UIScreens setScreen 4", "click Store_Selection_Handler Clicks_Handler Medikit", "click Store_Selection_Handler click_Medikit 1");
         Assert.Equal("250", Label("Item_Price"));
-        PlayerPrefs.SetInt("Gold", 250);
+        PlayerPrefs.SetInt("Gold", 350);
+        Run("click Store_Selection_Handler Clicks_Handler Weapon", "click Store_Selection_Handler Clicks_Handler Medikit", "click Store_Selection_Handler Buy_Click");
+        Assert.Equal(1, PlayerPrefs.GetInt("Medikit_1"));
+        Run("click Store_Selection_Handler click_Medikit 1");
         Assert.Equal(Color.gray, GameObject.Find("Medikit_2_Tile").GetComponent<Image>().color);
         Assert.Equal(Color.white, GameObject.Find("Medikit_1_Tile").GetComponent<Image>().color);
         Run("click Store_Selection_Handler Buy_Click");
@@ -165,10 +168,17 @@ public class JobTests : GameTest
     [Fact]
     public void LanguagesFollowTheSystemAndRelabelButtons()
     {
-        CultureInfo culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
-        try { Commands.Start(); }
-        finally { CultureInfo.CurrentCulture = culture; }
+        void StartIn(string name)
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(name);
+            PlayerPrefs.DeleteAll();
+            try { Commands.Start(); }
+            finally { CultureInfo.CurrentCulture = culture; }
+        }
+        StartIn("zh-CN");
+        Assert.Equal("Chinese", PlayerPrefs.GetString("setlanguage"));
+        StartIn("fr-FR");
         Run("click MainMenuUI ButtonClicked Language", "wait 0.2");
         Assert.Equal("Default(French)", Label("Default_Language"));
         Assert.Equal("flag_French", GameObject.Find("Default_Language").GetComponent<Image>().sprite.name);
@@ -182,6 +192,9 @@ public class JobTests : GameTest
         Run("click UIScreens setScreen 1", "click MainMenuUI ButtonClicked Exit", "wait 0.2");
         Assert.Equal("\uFE90\uFECC\uFEDF\uFE8D", Label("Play_Button"));
         Assert.Equal("\uFEFB", Label("No_Button"));
+        Commands.Start();
+        Assert.Equal("Arabic", PlayerPrefs.GetString("setlanguage"));
+        Assert.Equal("\uFE90\uFECC\uFEDF\uFE8D", Label("Play_Button"));
     }
 
     [Fact]

@@ -84,7 +84,7 @@ namespace UnityEngine
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
     }
 
-    public enum SystemLanguage { Arabic, Chinese, Dutch, English, French, German, Italian, Japanese, Korean, Portuguese, Russian, Spanish, Unknown }
+    public enum SystemLanguage { Arabic, Chinese, Dutch, English, French, German, Italian, Japanese, Korean, Portuguese, Russian, Spanish, ChineseSimplified, ChineseTraditional, Unknown }
 
     public static class Application
     {
@@ -96,7 +96,12 @@ namespace UnityEngine
             {
                 CultureInfo culture = CultureInfo.CurrentCulture;
                 while (!culture.Parent.Equals(CultureInfo.InvariantCulture) && !culture.Equals(CultureInfo.InvariantCulture))
+                {
+                    // Like most platforms, Unity names Chinese by its script.
+                    if (culture.Name == "zh-Hans" || culture.Name == "zh-Hant")
+                        return culture.Name == "zh-Hans" ? SystemLanguage.ChineseSimplified : SystemLanguage.ChineseTraditional;
                     culture = culture.Parent;
+                }
                 return Enum.TryParse(culture.EnglishName, out SystemLanguage language) ? language : SystemLanguage.Unknown;
             }
         }

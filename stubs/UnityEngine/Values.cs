@@ -98,8 +98,10 @@ namespace UnityEngine
                 while (!culture.Parent.Equals(CultureInfo.InvariantCulture) && !culture.Equals(CultureInfo.InvariantCulture))
                 {
                     // Like most platforms, Unity names Chinese by its script.
-                    if (culture.Name == "zh-Hans" || culture.Name == "zh-Hant")
-                        return culture.Name == "zh-Hans" ? SystemLanguage.ChineseSimplified : SystemLanguage.ChineseTraditional;
+                    if (culture.Name == "zh-Hans")
+                        return SystemLanguage.ChineseSimplified;
+                    if (culture.Name == "zh-Hant")
+                        return SystemLanguage.ChineseTraditional;
                     culture = culture.Parent;
                 }
                 return Enum.TryParse(culture.EnglishName, out SystemLanguage language) ? language : SystemLanguage.Unknown;

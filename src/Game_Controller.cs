@@ -52,12 +52,12 @@ public class Game_Controller : Singleton<Game_Controller>
 	{
 		// There is one key per mission, such as "Mission2Levels". It defaults to 1 and is capped
 		// at totalLevels.
-		int num = PlayerPrefs.GetInt("Mission" + this.selected_Mission + "Levels", 1);
-		if (num >= this.getTotalLevels())
+		int levels = PlayerPrefs.GetInt("Mission" + this.selected_Mission + "Levels", 1);
+		if (levels >= this.getTotalLevels())
 		{
-			num = this.getTotalLevels();
+			levels = this.getTotalLevels();
 		}
-		return num;
+		return levels;
 	}
 
 	private int getTotalLevels()
@@ -69,13 +69,13 @@ public class Game_Controller : Singleton<Game_Controller>
 	{
 		// A missing key reads 1, as in getAailableMissions. The result is capped at the number of
 		// mission entries.
-		int num = PlayerPrefs.GetInt("UnlockedMissions", 1);
-		num++;
-		if (num >= Singleton<Game_Controller>.Instance.ref_Mission_SelectionUI.ref_total_missions.Length)
+		int missions = PlayerPrefs.GetInt("UnlockedMissions", 1);
+		missions++;
+		if (missions >= Singleton<Game_Controller>.Instance.ref_Mission_SelectionUI.ref_total_missions.Length)
 		{
-			num = Singleton<Game_Controller>.Instance.ref_Mission_SelectionUI.ref_total_missions.Length;
+			missions = Singleton<Game_Controller>.Instance.ref_Mission_SelectionUI.ref_total_missions.Length;
 		}
-		PlayerPrefs.SetInt("UnlockedMissions", num);
+		PlayerPrefs.SetInt("UnlockedMissions", missions);
 	}
 
 	public void unlockMissionNO(int index)
@@ -97,21 +97,8 @@ public class Game_Controller : Singleton<Game_Controller>
 		// level changes nothing.
 		if (this.selected_Level == this.getAvailableLevels())
 		{
-            Debug.Log(string.Concat(new object[]
-			{
-				"selected_Level",
-				this.selected_Level,
-				"getTotalLevels",
-				this.getTotalLevels(),
-				"selected_Mission",
-				this.selected_Mission,
-				"avaialbe Missions",
-				this.getAailableMissions(),
-				"selected_Mission",
-				this.selected_Mission,
-				"Get Total MIssion",
-				this.getTotalMissions()
-			}));
+            Debug.Log("selected_Level" + this.selected_Level + "getTotalLevels" + this.getTotalLevels() + "selected_Mission" + this.selected_Mission
+				+ "avaialbe Missions" + this.getAailableMissions() + "selected_Mission" + this.selected_Mission + "Get Total MIssion" + this.getTotalMissions());
 			if (this.selected_Level == this.getTotalLevels() && this.selected_Mission == this.getAailableMissions() && this.selected_Mission < this.getTotalMissions())
 			{
 				this.unlockNextMission();

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
@@ -122,13 +121,7 @@ public class Game_play_Handler : MonoBehaviour
 
 	public void EndLess_Called()
 	{
-        Debug.Log(string.Concat(new object[]
-		{
-			"Endless walker counter is ",
-			this.Endless_Walker_Counter,
-			"  total length is ",
-			this.ref_level_walkers.Length
-		}));
+        Debug.Log("Endless walker counter is " + this.Endless_Walker_Counter + "  total length is " + this.ref_level_walkers.Length);
 		// This clamps to the last index and writes it back. With 12 walkers, a counter of 15
 		// becomes 11, and the counter, which GameFailed shows as the score, stays at most Length -
 		// 1.
@@ -167,7 +160,7 @@ public class Game_play_Handler : MonoBehaviour
 		}
 		// GetKey is true on every frame the key is held. The activeSelf check keeps the ad and the
 		// panel from firing again.
-		if (Input.GetKey(KeyCode.Escape) && this.ref_gameStatus.Equals(Game_play_Handler.GameStatus.None) && !this.ref_gameStatusPanel[0].activeSelf)
+		if (Input.GetKey(KeyCode.Escape) && this.ref_gameStatus.Equals(GameStatus.None) && !this.ref_gameStatusPanel[0].activeSelf)
 		{
 			if (PlayerPrefs.GetInt("adno", 0) > 15)
 			{
@@ -183,23 +176,23 @@ public class Game_play_Handler : MonoBehaviour
 	{
 		// Complete is shared with GameFailed, so whichever of completion or failure comes first
 		// wins, and later calls do nothing.
-		if (this.ref_gameStatus.Equals(Game_play_Handler.GameStatus.Complete))
+		if (this.ref_gameStatus.Equals(GameStatus.Complete))
 		{
 			return;
 		}
 		// The reward is 150 per level number, so level 4 adds 600 gold.
 		PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold", 0) + Singleton<Game_Controller>.Instance.selected_Level * 150);
 		this.ref_Level_Score.text = "Your Score is " + Singleton<Game_Controller>.Instance.selected_Level * 150;
-		this.ref_gameStatus = Game_play_Handler.GameStatus.Complete;
+		this.ref_gameStatus = GameStatus.Complete;
 		Singleton<Game_Controller>.Instance.unlockNextLevel();
 		// Invoke runs on scaled time, so a zero timeScale holds the end panel back until time
 		// resumes.
-		base.Invoke("GameComplete", 3f);
+		Invoke("GameComplete", 3f);
 	}
 
 	public void GameFailed()
 	{
-		if (this.ref_gameStatus.Equals(Game_play_Handler.GameStatus.Complete))
+		if (this.ref_gameStatus.Equals(GameStatus.Complete))
 		{
 			return;
 		}
@@ -224,16 +217,10 @@ public class Game_play_Handler : MonoBehaviour
 		}
 		else
 		{
-			this.ref_best_Score.text = string.Concat(new object[]
-			{
-				"Your Score is ",
-				this.Endless_Walker_Counter,
-				" Best Score is ",
-				PlayerPrefs.GetInt("best", 0)
-			});
+			this.ref_best_Score.text = "Your Score is " + this.Endless_Walker_Counter + " Best Score is " + PlayerPrefs.GetInt("best", 0);
 		}
-		this.ref_gameStatus = Game_play_Handler.GameStatus.Complete;
-		base.Invoke("GameFail", 3f);
+		this.ref_gameStatus = GameStatus.Complete;
+		Invoke("GameFail", 3f);
 	}
 
 	private void GameComplete()
@@ -267,7 +254,7 @@ public class Game_play_Handler : MonoBehaviour
 		switch (name)
 		{
 		case "Pause":
-			if (this.ref_gameStatus.Equals(Game_play_Handler.GameStatus.None))
+			if (this.ref_gameStatus.Equals(GameStatus.None))
 			{
 				if (PlayerPrefs.GetInt("adno", 0) > 15)
 				{
@@ -306,12 +293,12 @@ public class Game_play_Handler : MonoBehaviour
 			if (PlayerPrefs.GetInt("adno", 0) > 15)
 			{
 				GameObject.Find("Admob").GetComponent<GoogleMobileAdsDemoScript>().HideBanner();
-				ShowOptions showOptions2 = new ShowOptions();
-				showOptions2.resultCallback = delegate (ShowResult result)
+				ShowOptions showOptions = new ShowOptions();
+				showOptions.resultCallback = delegate (ShowResult result)
 				{
 					Debug.Log(result.ToString());
 				};
-				Advertisement.Show(null, showOptions2);
+				Advertisement.Show(null, showOptions);
 			}
 			Time.timeScale = 1f;
 			this.ref_LoadingScreen.SetActive(true);
@@ -331,7 +318,7 @@ public class Game_play_Handler : MonoBehaviour
 			this.temp_speed = this.ref_level_walkers[this.current_Level - 1].gameObject.GetComponent<Flying_Handling>().vertical_speed;
 			this.ref_level_walkers[this.current_Level - 1].gameObject.GetComponent<Flying_Handling>().vertical_speed = 0f;
 			// This delay matches the 5.5 s fill of ref_stop_amount driven in Update.
-			base.Invoke("callmewithdelay", 5.5f);
+			Invoke("callmewithdelay", 5.5f);
 			break;
 		case "OK":
 			this.ref_Starting_Dialoug.SetActive(false);
@@ -355,7 +342,7 @@ public class Game_play_Handler : MonoBehaviour
 	private void ShowRewardedVideo()
 	{
 		ShowOptions showOptions = new ShowOptions();
-		showOptions.resultCallback = new Action<ShowResult>(this.HandleShowResult);
+		showOptions.resultCallback = this.HandleShowResult;
 		Advertisement.Show("rewardedVideo", showOptions);
 	}
 

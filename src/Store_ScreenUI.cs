@@ -14,7 +14,7 @@ public class Store_ScreenUI : MonoBehaviour
 	{
 		Store_Inventroy inventory = Singleton<Game_Controller>.Instance.ref_Store_Inventory;
 		Store_Inventroy.Inventory_Sub_Type medikit = inventory.ref_Inventory_Types[0].ref_Inventory_Sub_Types[id];
-		Store_Selection_Handler store = base.GetComponent<Store_Selection_Handler>();
+		Store_Selection_Handler store = GetComponent<Store_Selection_Handler>();
 		bool bought = inventory.isValidPurchase(medikit.price);
 		if (bought)
 		{

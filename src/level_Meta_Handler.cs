@@ -10,7 +10,7 @@ public class level_Meta_Handler : MonoBehaviour
 	public int ref_level_reward;
 	[Space]
 	public GameObject ref_level_World;
-	public level_Meta_Handler.Passenger_Details[] ref_Passenger_Details;
+	public Passenger_Details[] ref_Passenger_Details;
 
 	private void Awake()
 	{

@@ -51,14 +51,14 @@ public class Baloon_Behavior : MonoBehaviour
     {
         if (other.gameObject.tag == "arrow" && gameObject.tag != "danger_baloon")
         {
-            GameObject boom_obj = Instantiate(Boom_Effect, gameObject.transform.position, Quaternion.identity);
+            Instantiate(Boom_Effect, gameObject.transform.position, Quaternion.identity);
             Debug.Log("entered " + gameObject.name);
             Destroy(gameObject, 0.05f);
         }
 
         if (other.gameObject.tag == "arrow" && gameObject.tag == "danger_baloon")
         {
-            GameObject boom_obj = Instantiate(Boom_Effect, gameObject.transform.position, Quaternion.identity);
+            Instantiate(Boom_Effect, gameObject.transform.position, Quaternion.identity);
             isdanger_Baloon_Active = true;
             Destroy(gameObject, 0.05f);
         }
@@ -67,7 +67,7 @@ public class Baloon_Behavior : MonoBehaviour
 
     public void Destroy_All_Balloon()
     {
-        GameObject boom_obj = Instantiate(Boom_Effect, gameObject.transform.position, Quaternion.identity);
+        Instantiate(Boom_Effect, gameObject.transform.position, Quaternion.identity);
         Destroy(gameObject, 0.05f);
     }
 

@@ -112,11 +112,11 @@ public class Buttons_Handler : MonoBehaviour
         {
             // The key is "key_" plus the enum name, so play gives "key_play". The first child must
             // carry a Text.
-            gameObject.transform.GetChild(0).GetComponent<Text>().text = ArabicFixer.Fix((LanguageManager.Instance.GetTextValue("key_" + btn_Name.ToString())), true, true);
+            gameObject.transform.GetChild(0).GetComponent<Text>().text = ArabicFixer.Fix(LanguageManager.Instance.GetTextValue("key_" + btn_Name.ToString()), true, true);
         }
         else
         {
-            gameObject.transform.GetChild(0).GetComponent<Text>().text = (LanguageManager.Instance.GetTextValue("key_" + btn_Name.ToString()));
+            gameObject.transform.GetChild(0).GetComponent<Text>().text = LanguageManager.Instance.GetTextValue("key_" + btn_Name.ToString());
         }
     }
 

@@ -23,8 +23,7 @@ public class Exit_Screen : MonoBehaviour {
 		Game_Controller.Instance.ref_soundController._BtnSound();
 		yield return new WaitForSeconds(0.1f);
 
-		string temp_Link = ref_Hot_Games[Id].game_Link;
-		Application.OpenURL(temp_Link);
+		Application.OpenURL(ref_Hot_Games[Id].game_Link);
 	}
 
 	public void BaiscButton(string name)
@@ -51,8 +50,7 @@ public class Exit_Screen : MonoBehaviour {
 				// adds one to "adno" on each load.
 				if (PlayerPrefs.GetInt ("adno",0) > 10)
 				{
-					GameObject ad = GameObject.Find ("Admob");
-					ad.GetComponent<GoogleMobileAdsDemoScript> ().ShowBanner ();
+					GameObject.Find ("Admob").GetComponent<GoogleMobileAdsDemoScript> ().ShowBanner ();
 
 				}
 				gameObject.SetActive (false);

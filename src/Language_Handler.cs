@@ -116,7 +116,7 @@ public class Language_Handler : MonoBehaviour
     public void set_Language(int language_Index)
     {
         // This int key is separate from the "setlanguage" string the other methods read and write.
-        PlayerPrefs.SetInt("Language", (language_Index));
+        PlayerPrefs.SetInt("Language", language_Index);
     }
 
     public int get_Language()

@@ -86,8 +86,7 @@ public class Level_SelectionUI : MonoBehaviour {
 	private int getAvailableLevels(int selectedMission){
 		// For mission 2 the key is "Mission2Levels". With nothing saved, the default of 1 leaves
 		// only the first level open.
-		int temp = PlayerPrefs.GetInt ("Mission" + selectedMission + "Levels", 1); 
-		return temp;
+		return PlayerPrefs.GetInt ("Mission" + selectedMission + "Levels", 1); 
 	}
 
 	// level button clicked

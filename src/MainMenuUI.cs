@@ -105,15 +105,14 @@ public class MainMenuUI : MonoBehaviour {
 
 		if (PlayerPrefs.GetInt("adno",0) > 15)
 		{
-			GameObject ad = GameObject.Find("Admob");
-			ad.GetComponent<GoogleMobileAdsDemoScript>().RequestBanner();
+			GameObject.Find("Admob").GetComponent<GoogleMobileAdsDemoScript>().RequestBanner();
 
 		}
 
 
-		GameObject ad1 = GameObject.Find("Admob");
-		ad1.GetComponent<GoogleMobileAdsDemoScript>().RequestInterstitial();
-		ad1.GetComponent<GoogleMobileAdsDemoScript>().RequestRewardBasedVideo();
+		GameObject ad = GameObject.Find("Admob");
+		ad.GetComponent<GoogleMobileAdsDemoScript>().RequestInterstitial();
+		ad.GetComponent<GoogleMobileAdsDemoScript>().RequestRewardBasedVideo();
 
 		Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID");
 	

@@ -137,7 +137,7 @@ public class Store_Selection_Handler : MonoBehaviour
         Object_Image.sprite = ref_Medikit_Details[medikitno].ref_medikit_sprite;
         Object_Image.SetNativeSize();
         temp_medikit_no = ref_Medikit_Details[medikitno].ref_medikit_id;
-        object_price.text = (ref_Medikit_Details[medikitno].ref_medikit_price).ToString();
+        object_price.text = ref_Medikit_Details[medikitno].ref_medikit_price.ToString();
 
         previous_medikit = current_medikit;
         // The previous tile turns white before the current one turns gray, so clicking the same
@@ -228,7 +228,7 @@ public class Store_Selection_Handler : MonoBehaviour
                 Object_name.text = ref_Medikit_Details[0].ref_medikit_name;
                 Object_Image.sprite = ref_Medikit_Details[0].ref_medikit_sprite;
                 Object_Image.SetNativeSize();
-                object_price.text = (ref_Medikit_Details[0].ref_medikit_price).ToString();
+                object_price.text = ref_Medikit_Details[0].ref_medikit_price.ToString();
                 temp_medikit_no = ref_Medikit_Details[0].ref_medikit_id;
                 // Clears the highlight on the last two kits picked before highlighting entry 0.
                 ref_Medikit_Details[previous_medikit].ref_medikit_image.color = Color.white;

@@ -91,7 +91,7 @@ public class car_selection_Handler : MonoBehaviour
         Car_Image.sprite = ref_car_Details[carno].ref_car_sprite;
         previous_Car = current_Car;
         current_Car = carno;
-        car_price.text = (ref_car_Details[carno].ref_car_price).ToString();
+        car_price.text = ref_car_Details[carno].ref_car_price.ToString();
         // ref_car_id is later used as an index into ref_car_Details, so each id must equal its
         // array position.
         temp_car_no = ref_car_Details[carno].ref_car_id;

@@ -15,10 +15,10 @@ public class Exit_Screen : MonoBehaviour {
 
 		// The 0.1 s delay lets the click sound start before the link opens. Id indexes the array
 		// directly, not the iD field, so it must be within ref_Hot_Games.
-		StartCoroutine(butttonClick(Id));
+		StartCoroutine(buttonClick(Id));
 	}
 
-	private IEnumerator butttonClick(int Id)
+	private IEnumerator buttonClick(int Id)
 	{
 		Game_Controller.Instance.ref_soundController._BtnSound();
 		yield return new WaitForSeconds(0.1f);
@@ -28,10 +28,10 @@ public class Exit_Screen : MonoBehaviour {
 
 	public void BaiscButton(string name)
 	{
-		StartCoroutine(basicbutttonClick(name));
+		StartCoroutine(basicButtonClick(name));
 	}
 
-	private IEnumerator basicbutttonClick(string name)
+	private IEnumerator basicButtonClick(string name)
 	{
 
 		Game_Controller.Instance.ref_soundController._BtnSound();

@@ -38,7 +38,7 @@ public class Game_Controller : Singleton<Game_Controller>
 	public int total_Arrows;
 	public int Ran_BG_No;
 
-	private int getAailableMissions()
+	private int getAvailableMissions()
 	{
 		return PlayerPrefs.GetInt("UnlockedMissions", 1);
 	}
@@ -67,7 +67,7 @@ public class Game_Controller : Singleton<Game_Controller>
 
 	private void unlockNextMission()
 	{
-		// A missing key reads 1, as in getAailableMissions. The result is capped at the number of
+		// A missing key reads 1, as in getAvailableMissions. The result is capped at the number of
 		// mission entries.
 		int missions = PlayerPrefs.GetInt("UnlockedMissions", 1);
 		missions++;
@@ -88,7 +88,7 @@ public class Game_Controller : Singleton<Game_Controller>
 		Debug.Log(" SELECTED LEVEL IS " + this.selected_Level + "Total Level" + this.getAvailableLevels());
 		// Clearing level 5 of the newest mission unlocks the next mission and returns without
 		// saving level progress.
-		if (this.selected_Level == 5 && this.selected_Mission == this.getAailableMissions() && this.selected_Mission < this.getTotalMissions())
+		if (this.selected_Level == 5 && this.selected_Mission == this.getAvailableMissions() && this.selected_Mission < this.getTotalMissions())
 		{
 			this.unlockNextMission();
 			return;
@@ -98,8 +98,8 @@ public class Game_Controller : Singleton<Game_Controller>
 		if (this.selected_Level == this.getAvailableLevels())
 		{
             Debug.Log("selected_Level" + this.selected_Level + "getTotalLevels" + this.getTotalLevels() + "selected_Mission" + this.selected_Mission
-				+ "avaialbe Missions" + this.getAailableMissions() + "selected_Mission" + this.selected_Mission + "Get Total MIssion" + this.getTotalMissions());
-			if (this.selected_Level == this.getTotalLevels() && this.selected_Mission == this.getAailableMissions() && this.selected_Mission < this.getTotalMissions())
+				+ "avaialbe Missions" + this.getAvailableMissions() + "selected_Mission" + this.selected_Mission + "Get Total MIssion" + this.getTotalMissions());
+			if (this.selected_Level == this.getTotalLevels() && this.selected_Mission == this.getAvailableMissions() && this.selected_Mission < this.getTotalMissions())
 			{
 				this.unlockNextMission();
 				return;

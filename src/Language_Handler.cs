@@ -17,7 +17,7 @@ public class Language_Handler : MonoBehaviour
     int prev_lang;
     int current_lang;
 
-    int mydefaulat = 0;
+    int change_count = 0;
 
     void Awake()
     {
@@ -109,8 +109,8 @@ public class Language_Handler : MonoBehaviour
         // The name is saved before ref_updateAllText, so handlers reading "setlanguage" see the
         // new choice.
         UI_Theme.ref_updateAllText();
-        // mydefaulat only counts calls for this log.
-        Debug.Log("language updated " + mydefaulat++ + " set language index is " + Lang_index);
+        // change_count only counts calls for this log.
+        Debug.Log("language updated " + change_count++ + " set language index is " + Lang_index);
     }
 
     public void set_Language(int language_Index)

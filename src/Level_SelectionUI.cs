@@ -13,8 +13,8 @@ public class Level_SelectionUI : MonoBehaviour {
 	private int availableLevels;
 	private int selectedMission;
 	private int LevelClicked;
-	private int pre_level_Cliked;
-	private int current_level_Cliked;
+	private int pre_level_Clicked;
+	private int current_level_Clicked;
 
 	public Text Level_Gold_Reward;
 	public Text Level_Cash_Reward;
@@ -39,8 +39,8 @@ public class Level_SelectionUI : MonoBehaviour {
 	void Start () {
 		LoadingScreen.SetActive (false);
 		// Both trackers start at 1 because level numbers are 1-based.
-		current_level_Cliked = pre_level_Cliked = 1;
-		changeSprite (current_level_Cliked);
+		current_level_Clicked = pre_level_Clicked = 1;
+		changeSprite (current_level_Clicked);
 		Game_Controller.Instance.ref_Level_SelectionUI = this;
 		// The level count is taken from the inspector array, so adding a level entry changes
 		// totalLevels.
@@ -50,7 +50,7 @@ public class Level_SelectionUI : MonoBehaviour {
 	private void OnEnable () {
 		// Each time the screen opens, the selection resets to level 1 and the locks are rebuilt
 		// for the current mission.
-		current_level_Cliked = 1;
+		current_level_Clicked = 1;
 		Game_Controller.Instance.selected_Level = 1; 		
 		selectedMission = Game_Controller.Instance.selected_Mission;
 		availableLevels = getAvailableLevels (selectedMission); 
@@ -92,10 +92,10 @@ public class Level_SelectionUI : MonoBehaviour {
 	// level button clicked
 	public void ButtonClicked(int levelNO)
 	{
-		StartCoroutine(butttonClick(levelNO));
+		StartCoroutine(buttonClick(levelNO));
 	}
 
-	private IEnumerator butttonClick(int level_NO)
+	private IEnumerator buttonClick(int level_NO)
 	{
 		Game_Controller.Instance.ref_soundController._BtnSound();
 		yield return new WaitForSeconds(0.1f);
@@ -110,8 +110,8 @@ public class Level_SelectionUI : MonoBehaviour {
 
 
 	private void changeSprite(int levelno){
-		pre_level_Cliked = current_level_Cliked;
-		current_level_Cliked = levelno;
+		pre_level_Clicked = current_level_Clicked;
+		current_level_Clicked = levelno;
 	}
 
 	public void BasicButtonClick(string name)
@@ -119,7 +119,7 @@ public class Level_SelectionUI : MonoBehaviour {
 		StartCoroutine(BasicButtonClicked(name));
 	}
 
-	void showInterstitail()
+	void showInterstitial()
 	{
 	}
 

@@ -17,14 +17,14 @@ public class MainMenuUI : MonoBehaviour {
 
 	public void ButtonClicked(string name)
 	{
-		StartCoroutine(butttonClick(name));
+		StartCoroutine(buttonClick(name));
 	}
 
-	void showInterstitail()
+	void showInterstitial()
 	{
 	}
 
-	private IEnumerator butttonClick(string name)
+	private IEnumerator buttonClick(string name)
 	{
 		// Only "Exit" skips the click sound here.
 		if (name != "Exit")
@@ -151,20 +151,20 @@ public class MainMenuUI : MonoBehaviour {
 		Debug.Log ("showing chart boost "); 
 	}
 
-	#region Connetion
+	#region Connection
 	/// <summary>
 	/// Checks the for connection.
 	/// Pings a public address for a few seconds and prints whether it answered.
 	/// </summary>
 	/// <returns>The for connection.</returns>
 	IEnumerator CheckForConnection() {
-		Ping png = new Ping ("8.8.8.8");
+		Ping ping = new Ping ("8.8.8.8");
 		float startTime = Time.time;
 		// Always waits the full 8 seconds before checking the ping, even if it answered sooner.
 		while (Time.time < startTime + 8) {
 			yield return new WaitForSeconds (0.1f);
 		}
-		if (png.isDone)
+		if (ping.isDone)
 			print ("Connected!");
 		else
 			print ("Not Connected!");

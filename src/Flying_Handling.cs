@@ -235,7 +235,7 @@ public class Flying_Handling : MonoBehaviour
                     if(remaining_child == 0) // if no child is tied, he was reached
                     {
                         Game_Controller.Instance.ref_GP_Handler.GameFailed();
-                        // Freezing X, Y and Z rotation keeps the fallen body where it landed.
+                        // Freezing X and Y position and Z rotation keeps the fallen body where it landed.
                         gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotationZ;
                     }
                     else

@@ -153,10 +153,9 @@ public class MainMenuUI : MonoBehaviour {
 
 	#region Connection
 	/// <summary>
-	/// Checks the for connection.
+	/// Checks for a connection.
 	/// Pings a public address for a few seconds and prints whether it answered.
 	/// </summary>
-	/// <returns>The for connection.</returns>
 	IEnumerator CheckForConnection() {
 		Ping ping = new Ping ("8.8.8.8");
 		float startTime = Time.time;
